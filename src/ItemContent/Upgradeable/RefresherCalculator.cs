@@ -1,0 +1,45 @@
+namespace OBRETIX.ItemContent.Upgradeable
+{
+    sealed class RefresherCalculator : BaseCalculator
+    {
+        RefresherCollection c;
+
+        public RefresherCalculator()
+        {
+            c = new RefresherCollection();
+        }
+
+        /// <summary>
+        /// Level 1 returns the base cost directly without the growth loop.
+        /// </summary>
+        public override double GetCost(ushort lvl, byte index)
+        {
+            var temp = c.Cost;
+            if (lvl == 1) return temp;
+            for (ushort i = 0; i < base.GetCost(lvl, index); i++)
+                temp *= 1.10f;
+            return temp;
+        }
+
+        public double GetAccrual(ushort lvl)
+        {
+            var temp = (ushort)(lvl + 1);
+            return GetHPR(temp) - GetHPR(lvl);
+        }
+
+        /// <summary>
+        /// Sums a series growing by 9% per level; with base 1, level 1 gives 1.09.
+        /// </summary>
+        public double GetHPR(ushort lvl)
+        {
+            var rate = c.HPR;
+            var result = 0d;
+            for (ushort i = 0; i < lvl; i++)
+            {
+                rate *= 1.09f;
+                result += rate;
+            }
+            return result;
+        }
+    }
+}

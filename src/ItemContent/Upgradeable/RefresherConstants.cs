@@ -1,0 +1,15 @@
+using WT.Widgets;
+using WT.Managers;
+using UnityEngine;
+
+namespace OBRETIX.ItemContent.Upgradeable
+{
+    /// <summary>
+    /// HPRMultiplier 1.09 sits just under the 1.1 cost factor, and no Max is declared.
+    /// </summary>
+    internal struct RefresherConstants
+    {
+        public const float CostMultiplier = 1.1f;
+        public const float HPRMultiplier = 1.09f;
+    }
+}
