@@ -35,9 +35,7 @@ namespace OBRETIX
 
         private void Update()
         {
-            // GetKey is true on every frame the key is held, so a new notice is requested each
-            // frame.
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 GameManager.Instance.NewNotice(TextReader.GetString("Notice/Exit/Title"),
                     TextReader.GetString("Notice/Exit/Subtitle"),
@@ -70,6 +68,9 @@ namespace OBRETIX
             g.Coin = GameManager.Instance.Coin;
             g.Diamond = GameManager.Instance.Diamond;
             g.IsAdsRemoved = GameManager.Instance.IsAdsRemoved;
+            g.IsGameRated = GameManager.Instance.IsGameRated;
+            g.IsTwitterFollowed = GameManager.Instance.IsTwitterFollowed;
+            g.IsFacebookLiked = GameManager.Instance.IsFacebookLiked;
             // Stamps the save time; Load uses it to measure offline time.
             g.LastLogin = DateTime.Now;
 
@@ -101,6 +102,9 @@ namespace OBRETIX
             GameManager.Instance.Coin = g.Coin;
             GameManager.Instance.Diamond = g.Diamond;
             GameManager.Instance.IsAdsRemoved = g.IsAdsRemoved;
+            GameManager.Instance.IsGameRated = g.IsGameRated;
+            GameManager.Instance.IsTwitterFollowed = g.IsTwitterFollowed;
+            GameManager.Instance.IsFacebookLiked = g.IsFacebookLiked;
 
             // Get offline coins
             System.TimeSpan duration = DateTime.Now - g.LastLogin;
@@ -110,8 +114,7 @@ namespace OBRETIX
             // If it's greater or equal to 1 then warn
             if (calc >= 1)
             {
-                // This assigns the offline amount to Coin, replacing the loaded balance instead of
-                // adding to it.
+                // The Coin setter adds the offline amount to the loaded balance, up to capacity.
                 GameManager.Instance.Coin = calc;
 
                 GameManager.Instance.NewNotice(TextReader.GetString("Notice/OfflineIncome/Title"),

@@ -14,6 +14,9 @@ namespace OBRETIX
         public double Coin;
         public int Diamond;
         public bool IsAdsRemoved;
+        public bool IsGameRated;
+        public bool IsTwitterFollowed;
+        public bool IsFacebookLiked;
         public DateTime LastLogin;
     }
 }

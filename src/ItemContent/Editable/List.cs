@@ -59,7 +59,7 @@ namespace OBRETIX.ItemContent.Editable {
 		}
 			
 		// Color that the network background will be
-		protected static Color32 GetColor(byte index){
+		internal static Color32 GetColor(byte index){
 			switch(index){
 			case 0:
 				return new Color32(255, 255, 255, 255);

@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WT.AdvertisementsContent;
 using WT.StoreAudioContent;
 using System.Collections.Generic;
-using WT.EnvironmentContent;
-using WT.AnalyticsContent;
 using System;
 
 

@@ -1,4 +1,3 @@
-using WT.Widgets;
 
 namespace OBRETIX.ItemContent.Upgradeable
 {

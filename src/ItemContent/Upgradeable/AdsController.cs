@@ -1,5 +1,4 @@
 using UnityEngine;
-using WT.AnalyticsContent;
 using System.Collections.Generic;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WT.Widgets;
 
 namespace OBRETIX.ItemContent.Upgradeable
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WT.AnalyticsContent;
 
 
 namespace OBRETIX.ItemContent.Upgradeable
@@ -45,13 +44,12 @@ namespace OBRETIX.ItemContent.Upgradeable
                 case Type.UNLOCK:
                     if (u.Purchasable(c.GetCost(item.Level, 0)))
                     {
-                        // The gain is computed before LevelUp so that it reflects the next step;
-                        // at level 1 it is 1e7 - 1e5.
-                        double accrual = c.GetCapacity((ushort)(item.Level + 1)) - c.GetCapacity(item.Level);                        
                         u.LevelUp(item, c.GetCost(item.Level, 0));
+                        // The gain is computed after LevelUp so that it reflects the next step,
+                        // as the price beside it does.
+                        double accrual = c.GetCapacity((ushort)(item.Level + 1)) - c.GetCapacity(item.Level);
                         l.SetSubtitle(tr, p.GetSubtitle(item.Level, c.GetCapacity(item.Level)));
                         l.SetActionButtonType(tr, u.GetType(item.Level));
-                        // Shows the gain of the level just reached rather than the next one.
                         l.SetActionButtonText(tr, p.GetCost(c.GetCost(item.Level, 0)), p.GetAccrual(accrual));
                         GameManager.Instance.Capacity = c.GetCapacity(item.Level);
                     }
@@ -59,8 +57,8 @@ namespace OBRETIX.ItemContent.Upgradeable
                 case Type.UPGRADE:
                     if (u.Purchasable(c.GetCost(item.Level, 0)))
                     {
-                        double accrual = c.GetCapacity((ushort)(item.Level + 1)) - c.GetCapacity(item.Level);                        
                         u.LevelUp(item, c.GetCost(item.Level, 0));
+                        double accrual = c.GetCapacity((ushort)(item.Level + 1)) - c.GetCapacity(item.Level);
                         l.SetSubtitle(tr, p.GetSubtitle(item.Level, c.GetCapacity(item.Level)));
                         l.SetActionButtonText(tr, p.GetCost(c.GetCost(item.Level, 0)), p.GetAccrual(accrual));                        
                         // Level 30 is the cap; it matches CapacityUpgrade.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using WT.Widgets;
-using WT.Managers;
 
 namespace OBRETIX.ItemContent.Upgradeable
 {

@@ -1,5 +1,3 @@
-using WT.Widgets;
-using WT.Managers;
 using UnityEngine;
 
 namespace OBRETIX.ItemContent.Upgradeable
