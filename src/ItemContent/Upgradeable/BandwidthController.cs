@@ -65,8 +65,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                         l.SetSubtitle(tr, p.GetSubtitle(item[index].Level, c.GetRate(item[index].Level, index)));
                         l.SetActionButtonType(tr, u.GetType(item[index].Level));
                         l.SetActionButtonText(tr, p.GetCost(c.GetCost(item[index].Level, index)), p.GetAccrual(c.GetRate(1, index)));
-                        // Adds the slot's full rate at its new level divided by 100, so 5% is
-                        // added as 0.05.
+                        // Adds one level's rate divided by 100, so 5% is added as 0.05.
                         GameManager.Instance.BonusHits += c.GetRate(item[index].Level, index) / 100f;
                     }
                     break;
@@ -81,7 +80,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                         {
                             l.SetActionButtonType(tr, Type.CANT);
                         }
-                        GameManager.Instance.BonusHits += c.GetRate(item[index].Level, index) / 100f;
+                        GameManager.Instance.BonusHits += c.GetRate(1, index) / 100f;
                     }
                     break;                
             }

@@ -70,8 +70,8 @@ namespace OBRETIX.ItemContent.Upgradeable
                         l.SetSubtitle(tr, p.GetSubtitle(item[index].Level, c.GetRate(item[index].Level, index)));
                         l.SetActionButtonType(tr, u.GetType(item[index].Level));
                         l.SetActionButtonText(tr, p.GetCost(c.GetCost(item[index].Level, index)), p.GetAccrual(c.GetRate(1, index)));
-                        // BonusRefresh is a running sum; each purchase adds the rate at the new
-                        // level divided by 100, so a rate of 5 adds 0.05.
+                        // BonusRefresh is a running sum; each purchase adds one level's rate
+                        // divided by 100, so a rate of 5 adds 0.05.
                         GameManager.Instance.BonusRefresh += c.GetRate(item[index].Level, index) / 100f;
                     }
                     break;
@@ -84,7 +84,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                         // At level 25 the action button is removed, matching ChipUpgrade returning
                         // CANT.
                         if (item[index].Level == 25) l.SetActionButtonType(tr, Type.CANT);
-                        GameManager.Instance.BonusRefresh += c.GetRate(item[index].Level, index) / 100f;
+                        GameManager.Instance.BonusRefresh += c.GetRate(1, index) / 100f;
                     }
                     break;
             }
