@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 using Xunit;
 
@@ -40,15 +41,48 @@ namespace Tests
         }
 
         /// <summary>
-        /// Builds the site "shop.com" of " Acme" with the default logo, ending in the game.
+        /// Builds the site "shop.com" of " Acme" with the default logo and lands in the game.
         /// </summary>
+        public static readonly string[] Site = { "type Canvas/1/1 shop", "click Canvas/4", "type Canvas/2/1 Acme", "click Canvas/4", "wait 0.05" };
+
+        /// <summary>
+        /// From a new game to about 11.8K coins: a click, the first asset, the visitor bonus for
+        /// its 50 diamonds, three more assets (70.67 hits/s), 150 seconds; the Asset tab is open.
+        /// </summary>
+        public static readonly string[] Coins = { "click Canvas/1", "click Canvas/5/1", "click Canvas/4/1/0/0/3", "click Canvas/5/3", "click Canvas/4/3/0/1/3", "wait 30", "click Canvas/5/1", "click Canvas/4/1/0/1/3", "click Canvas/4/1/0/2/3", "click Canvas/4/1/0/3/3", "wait 150" };
+
+        /// <summary>
+        /// Clicks on the web page, each worth hits per click.
+        /// </summary>
+        public static string[] Clicks(int count)
+        {
+            return Enumerable.Repeat("click Canvas/1", count).ToArray();
+        }
+
+        /// <summary>
+        /// One list of commands from single commands and runs of them.
+        /// </summary>
+        public static string[] Commands(params object[] parts)
+        {
+            return parts.SelectMany(part => part as string[] ?? new[] { (string)part }).ToArray();
+        }
+
+        /// <summary>
+        /// What each `show` printed, in order; a hidden object prints only its echo.
+        /// </summary>
+        public static string[] Shows(string output)
+        {
+            return ("\n" + output).Split("\n> ").Where(p => p.StartsWith("show")).Select(p => p.Trim()).ToArray();
+        }
+
         public string Build(params string[] commands)
         {
-            string[] build = { "type Canvas/1/1 shop", "click Canvas/4", "type Canvas/2/1 Acme", "click Canvas/4", "wait 0.05" };
-            string[] all = new string[build.Length + commands.Length];
-            build.CopyTo(all, 0);
-            commands.CopyTo(all, build.Length);
-            return Run(all);
+            return Run(Site.Concat(commands).ToArray());
+        }
+
+        public string Rich(params string[] commands)
+        {
+            return Run(Site.Concat(Coins).Concat(commands).ToArray());
         }
     }
 }
