@@ -169,13 +169,11 @@ namespace OBRETIX
             tr.gameObject.SetActive(label != null);
             tr.GetChild(0).GetComponent<Text>().text = label;
 
-            Button button = tr.GetComponent<Button>();
-            button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(SoundController.Instance.PlayClick);
-            button.onClick.AddListener(CloseMask);
+            tr.GetComponent<Button>().onClick.RemoveAllListeners();
+            AddClick(tr, CloseMask);
             if (action != null)
             {
-                button.onClick.AddListener(action);
+                tr.GetComponent<Button>().onClick.AddListener(action);
             }
         }
 
