@@ -153,37 +153,26 @@ namespace Host
             manager.AddComponent<GameController>();
             manager.AddComponent<MailRewardController>();
 
-            GameObject go = new GameObject("Capacity");
-            go.AddComponent<EffectiveList>();
-            go.AddComponent<CapacityController>();
-            go = new GameObject("Refresher");
-            go.AddComponent<EffectiveList>();
-            go.AddComponent<RefresherController>();
-            go = new GameObject("Ads");
-            go.AddComponent<EffectiveList>();
-            go.AddComponent<AdsController>();
-            go = new GameObject("Bandwidth");
-            go.AddComponent<EffectiveList>();
-            go.AddComponent<BandwidthController>();
-            go = new GameObject("Chip");
-            go.AddComponent<EffectiveList>();
-            go.AddComponent<ChipController>();
-            go = new GameObject("Hits");
-            go.AddComponent<AssetList>();
-            go.AddComponent<HitsController>();
-            go = new GameObject("Background");
-            go.AddComponent<BackgroundList>();
-            go.AddComponent<BackgroundController>();
-            go = new GameObject("Header");
-            go.AddComponent<HeaderList>();
-            go.AddComponent<HeaderController>().font = new List<Font>(Fonts());
-            go = new GameObject("Diamond");
-            go.AddComponent<DiamondList>();
-            go.AddComponent<DiamondController>();
-            go = new GameObject("IAP");
-            go.AddComponent<IAPList>();
-            go.AddComponent<IAPController>();
-            go.AddComponent<Purchaser>();
+            Lists<EffectiveList, CapacityController>("Capacity");
+            Lists<EffectiveList, RefresherController>("Refresher");
+            Lists<EffectiveList, AdsController>("Ads");
+            Lists<EffectiveList, BandwidthController>("Bandwidth");
+            Lists<EffectiveList, ChipController>("Chip");
+            Lists<AssetList, HitsController>("Hits");
+            Lists<BackgroundList, BackgroundController>("Background");
+            Lists<HeaderList, HeaderController>("Header").font = new List<Font>(Fonts());
+            Lists<DiamondList, DiamondController>("Diamond");
+            Lists<IAPList, IAPController>("IAP").gameObject.AddComponent<Purchaser>();
+        }
+
+        /// <summary>
+        /// A list's object: the list, then its controller.
+        /// </summary>
+        static TController Lists<TList, TController>(string name) where TList : Component where TController : Component
+        {
+            GameObject go = new GameObject(name);
+            go.AddComponent<TList>();
+            return go.AddComponent<TController>();
         }
 
         /// <summary>
