@@ -53,13 +53,17 @@ namespace Host
                             Show(root.transform, 0, Engine.Roots.IndexOf(root));
                         }
                     }
-                    else if (Find(path) != null)
+                    else
                     {
-                        Show(Find(path), 0, -1);
+                        Transform target = Find(path);
+                        if (target != null)
+                        {
+                            Show(target, 0, -1);
+                        }
                     }
                     break;
                 case "click":
-                    Button button = path == null || Find(path) == null ? null : Find(path).GetComponent<Button>();
+                    Button button = At<Button>(path);
                     if (button == null)
                     {
                         Console.WriteLine("no button at " + path);
@@ -71,7 +75,7 @@ namespace Host
                     Engine.Frame(frame);
                     break;
                 case "type":
-                    InputField field = path == null || Find(path) == null ? null : Find(path).GetComponent<InputField>();
+                    InputField field = At<InputField>(path);
                     if (field == null)
                     {
                         Console.WriteLine("no input field at " + path);
@@ -145,6 +149,15 @@ namespace Host
                 Console.WriteLine("no object at " + path);
             }
             return tr;
+        }
+
+        /// <summary>
+        /// The component T of the object at path, or null.
+        /// </summary>
+        static T At<T>(string path) where T : Component
+        {
+            Transform tr = path == null ? null : Find(path);
+            return tr == null ? null : tr.GetComponent<T>();
         }
 
         /// <summary>
