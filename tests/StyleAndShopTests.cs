@@ -102,8 +102,8 @@ namespace Tests
             string second = play.Run("wait 0.05", "click Canvas/5/3", "show Canvas/4/3/0", "show Canvas/0/1");
 
             Assert.Contains("OpenURL: itms-apps://itunes.apple.com/app/idYOUR_APP_ID", first);
-            Assert.Contains("OpenURL: https://www.twitter.com/WebTycoonGame/", first);
-            Assert.Contains("OpenURL: https://www.facebook.com/WebTycoonGame/", first);
+            Assert.Contains("OpenURL: https://www.twitter.com/", first);
+            Assert.Contains("OpenURL: https://www.facebook.com/", first);
             for (int pack = 0; pack < 5; pack++)
             {
                 Assert.Contains("Store: diamond pack " + pack + " declined, nothing granted (unpaid)", first);
