@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 
 using UnityEngine;
@@ -48,9 +49,10 @@ namespace Host
                 case "show":
                     if (path == null)
                     {
-                        foreach (GameObject root in Engine.Roots)
+                        IList<GameObject> roots = Engine.Roots;
+                        for (int i = 0; i < roots.Count; i++)
                         {
-                            Show(root.transform, 0, Engine.Roots.IndexOf(root));
+                            Show(roots[i].transform, 0, i);
                         }
                     }
                     else

@@ -25,8 +25,8 @@ namespace Host
         public static void Register()
         {
             click = new AudioClip { name = "click" };
-            shapes = Art("shape", 9);
-            figures = Art("figure", 24);
+            shapes = Art<Sprite>("shape", 9);
+            figures = Art<Sprite>("figure", 24);
             string text = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Text.xml"));
             Engine.RegisterAsset("Text", new TextAsset(text));
             Engine.RegisterAsset("Prefabs/ItemContent/Element", Element());
@@ -144,10 +144,10 @@ namespace Host
             logo.shape = shapes;
             logo.figure = figures;
             ListContainer lc = manager.AddComponent<ListContainer>();
-            lc.effectiveSprite = Art("effective", 17);
-            lc.assetSprite = Art("asset", 30);
-            lc.editSprite = Art("edit", 32);
-            lc.shopSprite = Art("shop", 11);
+            lc.effectiveSprite = Art<Sprite>("effective", 17);
+            lc.assetSprite = Art<Sprite>("asset", 30);
+            lc.editSprite = Art<Sprite>("edit", 32);
+            lc.shopSprite = Art<Sprite>("shop", 11);
             lc.currency = new[] { new Sprite { name = "none" }, new Sprite { name = "coin" }, new Sprite { name = "diamond" } };
             manager.AddComponent<GameManager>();
             manager.AddComponent<GameController>();
@@ -160,7 +160,7 @@ namespace Host
             Lists<EffectiveList, ChipController>("Chip");
             Lists<AssetList, HitsController>("Hits");
             Lists<BackgroundList, BackgroundController>("Background");
-            Lists<HeaderList, HeaderController>("Header").font = new List<Font>(Fonts());
+            Lists<HeaderList, HeaderController>("Header").font = new List<Font>(Art<Font>("font", 16));
             Lists<DiamondList, DiamondController>("Diamond");
             Lists<IAPList, IAPController>("IAP").gameObject.AddComponent<Purchaser>();
         }
@@ -207,24 +207,14 @@ namespace Host
             Picture("Figure", Picture("Shape", parent).transform);
         }
 
-        static Sprite[] Art(string name, int count)
+        static T[] Art<T>(string name, int count) where T : Object, new()
         {
-            Sprite[] art = new Sprite[count];
+            T[] art = new T[count];
             for (int i = 0; i < count; i++)
             {
-                art[i] = new Sprite { name = name + i };
+                art[i] = new T { name = name + i };
             }
             return art;
-        }
-
-        static Font[] Fonts()
-        {
-            Font[] fonts = new Font[16];
-            for (int i = 0; i < 16; i++)
-            {
-                fonts[i] = new Font { name = "font" + i };
-            }
-            return fonts;
         }
 
         static Transform Panel(string name, Transform parent)
