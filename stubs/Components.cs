@@ -108,13 +108,9 @@ namespace UnityEngine
         /// <summary>Starts the parameterless instance method of that name that returns IEnumerator.</summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type type = GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                MethodInfo method = type.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
-                if (method != null && method.ReturnType == typeof(IEnumerator))
-                    return StartCoroutine((IEnumerator)method.Invoke(this, null));
-            }
+            MethodInfo method = Engine.FindMessage(GetType(), methodName, Type.EmptyTypes);
+            if (method != null && method.ReturnType == typeof(IEnumerator))
+                return StartCoroutine((IEnumerator)method.Invoke(this, null));
             Console.Error.WriteLine("Coroutine '" + methodName + "' couldn't be started!");
             return null;
         }

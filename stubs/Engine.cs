@@ -176,7 +176,8 @@ namespace UnityEngine
             }
         }
 
-        private static MethodInfo FindMessage(Type type, string message, Type[] parameters)
+        /// <summary>The method of that name and parameters, most derived first; cached by type and name.</summary>
+        internal static MethodInfo FindMessage(Type type, string message, Type[] parameters)
         {
             if (messages.TryGetValue((type, message), out MethodInfo cached))
                 return cached;
