@@ -108,8 +108,8 @@ namespace OBRETIX
             // Check the input character either letter or not
             if (!Regex.IsMatch(domainInput.text, "^[a-zA-Z]+$") && domainInput.text.Length > 0)
             {
-                // Remove last char
-                domainInput.text = domainInput.text.Remove(domainInput.text.Length - 1);
+                // Remove the non-letters, wherever the caret put them
+                domainInput.text = Regex.Replace(domainInput.text, "[^a-zA-Z]", "");
             }
 
             // Check string length
