@@ -93,13 +93,14 @@ namespace Tests
             Play play = new Play();
             string before = play.Build("click Canvas/1", "click Canvas/5/1", "click Canvas/4/1/0/0/3", "show Canvas/0/0");
             // 1000 minutes, not 60: the seconds between the runs could turn 62.4 into 62.41.
-            StayAway(play, 1000);
+            // The saved 500.12 coins stay and the income is added to them.
+            StayAway(play, 1000, 500);
             string back = play.Run("wait 0.01", "show Canvas/0/0", "show Canvas/7");
-            StayAway(play, 100000);
+            StayAway(play, 100000, 0);
             string capped = play.Run("wait 0.01", "show Canvas/0/0", "show Canvas/7/1");
 
             Assert.Contains("> show Canvas/0/0\nCoins text:\"0.12\"", before);
-            Assert.Contains("> show Canvas/0/0\nCoins text:\"1.04K\"", back);
+            Assert.Contains("> show Canvas/0/0\nCoins text:\"1.54K\"", back);
             Assert.Contains("> show Canvas/7\nNotice\n  0 Title text:\"Welcome back\" textcolor:0,0,0,255\n"
                 + "  1 Subtitle text:\"Your site earned 1.04K coins while you were away.\"", back);
             Assert.DoesNotContain(" No ", back);
@@ -107,11 +108,12 @@ namespace Tests
             Assert.Contains("Your site earned 104K coins while you were away.", capped);
         }
 
-        static void StayAway(Play play, double minutes)
+        static void StayAway(Play play, double minutes, double coins)
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", play.Folder);
             GameData g = (GameData)PlayerData.Instance.Load("GameData");
             g.LastLogin = g.LastLogin.AddMinutes(-minutes);
+            g.Coin += coins;
             PlayerData.Instance.Save("GameData", g);
         }
     }
