@@ -149,11 +149,11 @@ namespace OBRETIX.ItemContent.Editable {
 				item = (PlayerData.Instance.Load("BackgroundContent") as List<ItemMaster>);
 				// Pads an older, shorter save up to the 16 items this shop has; new entries start
 				// locked.
-				while(item.Count != 16) // load the list with wanted capacity according to this Capacity count
+				while(item.Count != BackgroundConstants.Max) // load the list with wanted capacity according to this Capacity count
 					item.Add(new ItemMaster());
 			}else{
 				item = new List<ItemMaster>();
-				for(byte i = 0; i < 16; i++) // create project for the first run
+				for(byte i = 0; i < BackgroundConstants.Max; i++) // create project for the first run
 					item.Add(new ItemMaster());
 
 				// Guarantees SelectedItem 0, the default, is always usable on a first run.

@@ -23,7 +23,7 @@ namespace OBRETIX.ItemContent.Editable {
 			webBG.color = GetColor(SelectedColor);
 			// Every list adds its own listener to the shared grid; the editType check ensures only
 			// the list whose panel was opened reacts.
-			for(byte i = 0; i < 24; i++){ // assign sound to the panel
+			for(byte i = 0; i < maxButtons; i++){ // assign sound to the panel
 				byte index = i;
 				grid[index].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SoundController.Instance.PlayClick);
 				grid[index].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate{ // assign listener

@@ -147,11 +147,11 @@ namespace OBRETIX.ItemContent.Editable {
 			if(PlayerData.Instance.Load("HeaderContent") != null){
 				item = (PlayerData.Instance.Load("HeaderContent") as List<ItemMaster>);
 				// Tops a shorter saved list up to 16 locked entries.
-				while(item.Count != 16) // load the list with wanted capacity according to this Capacity count
+				while(item.Count != HeaderConstants.Max) // load the list with wanted capacity according to this Capacity count
 					item.Add(new ItemMaster());
 			}else{
 				item = new List<ItemMaster>();
-				for(byte i = 0; i < 16; i++) // create project for the first run
+				for(byte i = 0; i < HeaderConstants.Max; i++) // create project for the first run
 					item.Add(new ItemMaster());
 
 				// Item 0 must be unlocked because SelectedItem defaults to 0.

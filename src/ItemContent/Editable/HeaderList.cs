@@ -29,7 +29,7 @@ namespace OBRETIX.ItemContent.Editable {
 				webText = webtr.GetChild(0).GetChild(1).GetComponent<Text>();
 			webText.color = GetColor(SelectedColor);
 			// Listeners pile onto the shared grid per list; only the list matching editType acts.
-			for(byte i = 0; i < 24; i++){ // assign sound to the panel
+			for(byte i = 0; i < maxButtons; i++){ // assign sound to the panel
 				byte index = i;
 				grid[index].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SoundController.Instance.PlayClick);
 				grid[index].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate{ // assign listener

@@ -134,7 +134,7 @@ namespace OBRETIX.ItemContent.Editable {
 			Transform grdtr = tr.GetChild(3).GetChild(0).GetChild(1).GetChild(0).GetChild(0);
 			webtr = tr.GetChild(1);
 			grid = new List<UnityEngine.UI.Image>();
-			for(byte i = 0; i < 24; i++){
+			for(byte i = 0; i < maxButtons; i++){
 				byte index = i;
 				// Get grid element, and get its image for changing purposes
 				GameObject webObject = Instantiate(Resources.Load(gridElementPath)) as GameObject;

@@ -20,7 +20,7 @@ namespace OBRETIX.ItemContent.Market {
 
 		private void Update(){
 			// All three rows are shown from the start, so only the lock state is refreshed.
-			for(byte i = 0; i < 3; i++){ // manage the panel each frame
+			for(byte i = 0; i < DiamondConstants.Max; i++){ // manage the panel each frame
 				if(Purchasable(dc.Cost[i])){
 					if(upgradeLock[i]){
 						l.SetActionButtonLock(element[i].transform, false);
@@ -97,7 +97,7 @@ namespace OBRETIX.ItemContent.Market {
 		}
 
 		private void PopulateList(){
-			for(byte i = 0; i < 3; i++){
+			for(byte i = 0; i < DiamondConstants.Max; i++){
 				byte index = i;
 
 				GameObject element = l.AddElement(); // add an element to BaseList

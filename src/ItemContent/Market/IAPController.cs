@@ -82,7 +82,7 @@ namespace OBRETIX.ItemContent.Market
         /// </summary>
         void PopulateList()
         {
-            for (byte i = 0; i < 8; i++)
+            for (byte i = 0; i < IAPConstants.Max; i++)
             {
                 // Copies the loop counter so that each delegate captures its own index instead of
                 // the shared loop variable.

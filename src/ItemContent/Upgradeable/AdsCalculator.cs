@@ -21,7 +21,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
             {
-                cost *= 2500;
+                cost *= AdsConstants.CostMultiplier;
             }
 
             return cost;

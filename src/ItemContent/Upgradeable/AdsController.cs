@@ -159,7 +159,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
                 // Pads older saves with level-0 entries so that there are always exactly five
                 // slots.
-                while (item.Count != 5)
+                while (item.Count != AdsConstants.Max)
                 {
                     item.Add(new Master());
                 }
@@ -167,7 +167,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             else
             {
                 item = new List<Master>();
-                for (byte i = 0; i < 5; i++)
+                for (byte i = 0; i < AdsConstants.Max; i++)
                 {
                     item.Add(new Master());
                 }

@@ -129,7 +129,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                 item = PlayerData.Instance.Load("BandwidthContent") as List<Master>;
 
                 // Pads older saves up to five slots.
-                while (item.Count != 5)
+                while (item.Count != BandwidthConstants.Max)
                 {
                     item.Add(new Master());
                 }
@@ -138,7 +138,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             {
                 item = new List<Master>();
                 // A fresh game starts with all bandwidth slots at level 0.
-                for (byte i = 0; i < 5; i++)
+                for (byte i = 0; i < BandwidthConstants.Max; i++)
                 {
                     item.Add(new Master());
                 }

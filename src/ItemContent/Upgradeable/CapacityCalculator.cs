@@ -21,7 +21,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
             for (ushort i = 0; i < base.GetCost(lvl, 1); i++)
             {
-                cost *= 1000;
+                cost *= CapacityConstants.CostMultiplier;
             }
 
             return cost;
@@ -38,7 +38,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
             for (ushort i = 0; i < lvl; i++)
             {
-                capacity *= 1000;
+                capacity *= CapacityConstants.CapacityMultiplier;
             }
 
             return capacity;

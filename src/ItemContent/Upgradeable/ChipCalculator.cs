@@ -20,7 +20,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
             {
-                cost *= 500;
+                cost *= ChipConstants.CostMultiplier;
             }
 
             return cost;

@@ -140,12 +140,12 @@ namespace OBRETIX.ItemContent.Upgradeable
             {
                 // Older saves with fewer items are padded up to five new items at level 0.
                 item = PlayerData.Instance.Load("ChipContent") as List<Master>;
-                while ((byte)item.Count != 5) item.Add(new Master());
+                while (item.Count != ChipConstants.Max) item.Add(new Master());
             }
             else
             {
                 item = new List<Master>();
-                for (byte i = 0; i < 5; i++) item.Add(new Master());
+                for (byte i = 0; i < ChipConstants.Max; i++) item.Add(new Master());
             }
         }
         #endregion

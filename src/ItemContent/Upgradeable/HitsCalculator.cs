@@ -17,7 +17,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         {
             var temp = c.Cost[index];
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
-                temp *= 1.10f;
+                temp *= HitsConstants.CostMultiplier;
             return temp;
         }
 
@@ -40,7 +40,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             var result = 0d;
             for (ushort i = 0; i < lvl; i++)
             {
-                hits *= 1.04f;
+                hits *= HitsConstants.HitsMultiplier;
                 result += hits;
             }
             return result;

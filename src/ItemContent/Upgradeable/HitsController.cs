@@ -141,12 +141,12 @@ namespace OBRETIX.ItemContent.Upgradeable
             {
                 // Saves with fewer than thirty items are padded with level 0 items.
                 item = PlayerData.Instance.Load("HitsContent") as List<Master>;
-                while ((byte)item.Count != 30) item.Add(new Master());
+                while (item.Count != HitsConstants.Max) item.Add(new Master());
             }
             else
             {
                 item = new List<Master>();
-                for (byte i = 0; i < 30; i++) item.Add(new Master());
+                for (byte i = 0; i < HitsConstants.Max; i++) item.Add(new Master());
             }
         }
         #endregion

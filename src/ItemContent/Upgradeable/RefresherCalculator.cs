@@ -17,7 +17,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             var temp = c.Cost;
             if (lvl == 1) return temp;
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
-                temp *= 1.10f;
+                temp *= RefresherConstants.CostMultiplier;
             return temp;
         }
 
@@ -36,7 +36,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             var result = 0d;
             for (ushort i = 0; i < lvl; i++)
             {
-                rate *= 1.09f;
+                rate *= RefresherConstants.HPRMultiplier;
                 result += rate;
             }
             return result;
