@@ -138,7 +138,7 @@ namespace OBRETIX.ItemContent.Editable {
 			
 		private void Load(){
 			if(PlayerData.Instance.Load("BackgroundEdit") != null){
-				edit = (PlayerData.Instance.Load("BackgroundEdit") as EditMaster);
+				edit = PlayerData.Instance.Load("BackgroundEdit") as EditMaster;
 			}else{
 				edit = new EditMaster();
 				edit.Color = 20;
@@ -146,7 +146,7 @@ namespace OBRETIX.ItemContent.Editable {
 			}
 
 			if(PlayerData.Instance.Load("BackgroundContent") != null){
-				item = (PlayerData.Instance.Load("BackgroundContent") as List<ItemMaster>);
+				item = PlayerData.Instance.Load("BackgroundContent") as List<ItemMaster>;
 				// Pads an older, shorter save up to the 16 items this shop has; new entries start
 				// locked.
 				while(item.Count != BackgroundConstants.Max) // load the list with wanted capacity according to this Capacity count

@@ -73,18 +73,18 @@ namespace OBRETIX.ItemContent.Editable {
 		/// </summary>
 		private Font GetFont(byte index){ // for safety's sake we check if it returns null
 			if(index == 0 || index == 1) // if it's either default or default's 3d element
-				return (Resources.GetBuiltinResource(typeof(Font), "Arial.ttf")) as Font;
+				return Resources.GetBuiltinResource(typeof(Font), "Arial.ttf") as Font;
 			else if(index % 2 == 0){ // if it's an even number (first font which is the default one)
 				// The font list must have at least as many entries as the highest even index used.
 				Font fnt = font[index];
 				if(fnt == null) // if this template does not have headerFont assigned
-					return (Resources.GetBuiltinResource(typeof(Font), "Arial.ttf")) as Font;
+					return Resources.GetBuiltinResource(typeof(Font), "Arial.ttf") as Font;
 				else // if this template has headerFont assigned
 					return fnt;
 			}else{ // see this as the 3d version (subtract 1 to get its default)
 				Font fnt = font[index - 1];
 				if(fnt == null) // if this template does not have headerFont assigned
-					return (Resources.GetBuiltinResource(typeof(Font), "Arial.ttf")) as Font;
+					return Resources.GetBuiltinResource(typeof(Font), "Arial.ttf") as Font;
 				else // if this template has headerFont assigned
 					return fnt;
 			}
@@ -137,7 +137,7 @@ namespace OBRETIX.ItemContent.Editable {
 
 		private void Load(){
 			if(PlayerData.Instance.Load("HeaderEdit") != null){
-				edit = (PlayerData.Instance.Load("HeaderEdit") as EditMaster);
+				edit = PlayerData.Instance.Load("HeaderEdit") as EditMaster;
 			}else{
 				edit = new EditMaster();
 				edit.Color = 0;
@@ -145,7 +145,7 @@ namespace OBRETIX.ItemContent.Editable {
 			}
 
 			if(PlayerData.Instance.Load("HeaderContent") != null){
-				item = (PlayerData.Instance.Load("HeaderContent") as List<ItemMaster>);
+				item = PlayerData.Instance.Load("HeaderContent") as List<ItemMaster>;
 				// Tops a shorter saved list up to 16 locked entries.
 				while(item.Count != HeaderConstants.Max) // load the list with wanted capacity according to this Capacity count
 					item.Add(new ItemMaster());

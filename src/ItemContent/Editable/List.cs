@@ -23,9 +23,7 @@ namespace OBRETIX.ItemContent.Editable {
 
 		// AddElement is an altered version of BaseList's AddElement, to make it more easier to handle
 		public GameObject AddElement(){
-			byte count = countIndex;
-			countIndex++;
-			return AddElement(count);
+			return AddElement(countIndex++);
 		}
 
 		public void SetActionButtonType(Transform tr, Type type){

@@ -127,8 +127,8 @@ namespace OBRETIX.ItemContent.Market {
 			l.Init(Currencies.DIAMOND); // initialize the list
 			PopulateList();
 			// The title text doubles as the countdown display while a bonus runs.
-			tapHitsBonusText = (element[0].transform.GetChild(3).GetChild(0).GetComponent<UnityEngine.UI.Text>());
-			visitorBonusText = (element[1].transform.GetChild(3).GetChild(0).GetComponent<UnityEngine.UI.Text>());
+			tapHitsBonusText = element[0].transform.GetChild(3).GetChild(0).GetComponent<UnityEngine.UI.Text>();
+			visitorBonusText = element[1].transform.GetChild(3).GetChild(0).GetComponent<UnityEngine.UI.Text>();
 		}
 	}
 }

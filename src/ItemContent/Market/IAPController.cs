@@ -91,7 +91,7 @@ namespace OBRETIX.ItemContent.Market
                 Transform tr = el.transform;
 
                 // Removes one child of the action area that the market row does not use.
-                UnityEngine.Object.Destroy(tr.GetChild(3).GetChild(2).gameObject);
+                Destroy(tr.GetChild(3).GetChild(2).gameObject);
                 // Drops the row-wide Button so that only the action button reacts to taps.
                 Destroy(tr.GetComponent<Button>());
                 l.SetActionButtonTitle(tr);

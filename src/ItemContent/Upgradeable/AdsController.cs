@@ -40,7 +40,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                     }
                     else
                     {
-                        if (!(upgradeLock[i]))
+                        if (!upgradeLock[i])
                         {                           
                             l.SetActionButtonLock(element[i].transform, true);
                             upgradeLock[i] = true;

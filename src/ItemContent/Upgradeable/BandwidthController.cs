@@ -37,7 +37,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                     }
                     else
                     {
-                        if (!(upgradeLock[i]))
+                        if (!upgradeLock[i])
                         {
                             l.SetActionButtonLock(element[i].transform, true);
                             upgradeLock[i] = true;

@@ -8,7 +8,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         #region Method
         public virtual double GetCost(ushort lvl, byte index)
         {
-            return (double)lvl;
+            return lvl;
         }
         #endregion
     }

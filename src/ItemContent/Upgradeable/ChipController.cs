@@ -121,7 +121,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         void OnApplicationPause(bool pauseStatus)
         {
             // Saves only when the app goes to the background, not when it resumes.
-            if (pauseStatus == true) Save();
+            if (pauseStatus) Save();
         }
 
         void OnApplicationQuit()

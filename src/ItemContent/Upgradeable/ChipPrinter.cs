@@ -7,8 +7,6 @@ namespace OBRETIX.ItemContent.Upgradeable
     /// </summary>
     sealed class ChipPrinter : BasePrinter
     {
-        public ChipPrinter() { }
-
         public override string GetAccrual(double accrual)
         {
             var sb = new StringBuilder();

@@ -4,8 +4,6 @@ namespace OBRETIX.ItemContent.Upgradeable
 {
     sealed class ChipUpgrade : BaseUpgrade
     {
-        public ChipUpgrade() { }
-
         /// <summary>
         /// Level 0 means locked and 25 is the cap; other levels defer to the base type.
         /// </summary>

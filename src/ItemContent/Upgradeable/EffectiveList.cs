@@ -9,14 +9,10 @@ namespace OBRETIX.ItemContent.Upgradeable
         /// </summary>
         static byte countIndex;
 
-        public EffectiveList() { }
-
         public GameObject AddElement()
         {
             // Hands out the current index, then advances it, so each added row gets a fresh one.
-            var temp = countIndex;
-            countIndex++;
-            return AddElement(temp);
+            return AddElement(countIndex++);
         }
 
         public override void Init(Currencies currency)

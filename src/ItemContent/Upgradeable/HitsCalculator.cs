@@ -26,8 +26,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         /// </summary>
         public double GetAccrual(ushort lvl, byte index)
         {
-            var temp = (ushort)(lvl + 1);
-            return GetHits(temp, index) - GetHits(lvl, index);
+            return GetHits((ushort)(lvl + 1), index) - GetHits(lvl, index);
         }
 
         /// <summary>

@@ -122,7 +122,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         #region Save And Load
         void OnApplicationPause(bool pauseStatus)
         {
-            if (pauseStatus == true) Save();
+            if (pauseStatus) Save();
         }
 
         void OnApplicationQuit()

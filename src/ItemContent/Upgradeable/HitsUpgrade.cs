@@ -4,8 +4,6 @@ namespace OBRETIX.ItemContent.Upgradeable
 {
     sealed class HitsUpgrade : BaseUpgrade
     {
-        public HitsUpgrade() { }
-
         /// <summary>
         /// Level 0 means locked and 1000 is the cap.
         /// </summary>

@@ -9,8 +9,6 @@ namespace OBRETIX.ItemContent.Upgradeable
     /// </summary>
     abstract class List : BaseList
     {
-        protected List() { }
-
         public void SetActionButtonType(Transform tr, Type type)
         {
             switch (type)

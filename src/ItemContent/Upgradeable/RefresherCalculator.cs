@@ -23,8 +23,7 @@ namespace OBRETIX.ItemContent.Upgradeable
 
         public double GetAccrual(ushort lvl)
         {
-            var temp = (ushort)(lvl + 1);
-            return GetHPR(temp) - GetHPR(lvl);
+            return GetHPR((ushort)(lvl + 1)) - GetHPR(lvl);
         }
 
         /// <summary>

@@ -90,8 +90,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         {
             get
             {
-                var temp = c.GetHPR(item.Level);
-                return temp;
+                return c.GetHPR(item.Level);
             }
         }
 
@@ -99,7 +98,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         // 안드로이드 어플리케이션이 일시정지 되었을 때, 데이터를 저장합니다.
         void OnApplicationPause(bool pauseStatus)
         {
-            if (pauseStatus == true) Save();
+            if (pauseStatus) Save();
         }
 
         // 어플리케이션이 종료되었을 때, 데이터를 저장합니다.

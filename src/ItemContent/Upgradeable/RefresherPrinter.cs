@@ -7,8 +7,6 @@ namespace OBRETIX.ItemContent.Upgradeable
     /// </summary>
     sealed class RefresherPrinter : BasePrinter
     {
-        public RefresherPrinter() { }
-
         public override string GetAccrual(double accrual)
         {
             var sb = new StringBuilder();

@@ -4,8 +4,6 @@ namespace OBRETIX.ItemContent.Upgradeable
 {
     sealed class RefresherUpgrade : BaseUpgrade
     {
-        public RefresherUpgrade() { }
-
         /// <summary>
         /// Level 0 means locked; there is no cap here, so all other levels use the base type.
         /// </summary>
