@@ -23,8 +23,8 @@ namespace OBRETIX.ItemContent.Upgradeable
 
             // The percent value is wrapped in red rich-text and slotted into the localized
             // template.
-            var temp = string.Format("<color=\"red\">%{0}</color>", GameManager.Instance.NumStr(rate));
-            sb.Append(string.Format(TextReader.GetString("ItemContent/Effective/Subtitle/Chip"), temp));
+            var ds = string.Format("<color=\"red\">%{0}</color>", GameManager.Instance.NumStr(rate));
+            sb.Append(string.Format(TextReader.GetString("ItemContent/Effective/Subtitle/Chip"), ds));
             return sb.ToString();
         }
     }

@@ -15,10 +15,10 @@ namespace OBRETIX.ItemContent.Upgradeable
         /// </summary>
         public override double GetCost(ushort lvl, byte index)
         {
-            var temp = c.Cost[index];
+            var cost = c.Cost[index];
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
-                temp *= HitsConstants.CostMultiplier;
-            return temp;
+                cost *= HitsConstants.CostMultiplier;
+            return cost;
         }
 
         /// <summary>

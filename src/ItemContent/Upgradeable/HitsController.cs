@@ -112,10 +112,10 @@ namespace OBRETIX.ItemContent.Upgradeable
         {
             get
             {
-                var temp = 0.0;
+                var hits = 0.0;
                 for (byte i = 0; i < item.Count; i++)
-                    temp += c.GetHits(item[i].Level, i);
-                return temp;
+                    hits += c.GetHits(item[i].Level, i);
+                return hits;
             }
         }
 

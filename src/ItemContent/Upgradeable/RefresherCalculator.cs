@@ -14,11 +14,11 @@ namespace OBRETIX.ItemContent.Upgradeable
         /// </summary>
         public override double GetCost(ushort lvl, byte index)
         {
-            var temp = c.Cost;
-            if (lvl == 1) return temp;
+            var cost = c.Cost;
+            if (lvl == 1) return cost;
             for (ushort i = 0; i < base.GetCost(lvl, index); i++)
-                temp *= RefresherConstants.CostMultiplier;
-            return temp;
+                cost *= RefresherConstants.CostMultiplier;
+            return cost;
         }
 
         public double GetAccrual(ushort lvl)

@@ -47,7 +47,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                         l.SetSubtitle(tr, p.GetSubtitle(item.Level, c.GetHPR(item.Level)));
                         l.SetActionButtonType(tr, u.GetType(item.Level));
                         l.SetActionButtonText(tr, p.GetCost(c.GetCost(item.Level, 0)), p.GetAccrual(c.GetAccrual(item.Level)));
-                        GameManager.Instance.SetRH = GetRM;
+                        GameManager.Instance.SetRH = GetRH;
                     }
                     break;
                 case Type.UPGRADE:
@@ -59,7 +59,7 @@ namespace OBRETIX.ItemContent.Upgradeable
                         // Only here is the button type changed, using RefresherUpgrade's answer at
                         // level 9999.
                         if (item.Level == 9999) l.SetActionButtonType(tr, u.GetType(item.Level));
-                        GameManager.Instance.SetRH = GetRM;
+                        GameManager.Instance.SetRH = GetRH;
                     }
                     break;
             }
@@ -86,7 +86,7 @@ namespace OBRETIX.ItemContent.Upgradeable
         /// <summary>
         /// The refresher's current HPR at its level.
         /// </summary>
-        double GetRM
+        double GetRH
         {
             get
             {
@@ -142,7 +142,7 @@ namespace OBRETIX.ItemContent.Upgradeable
             element.SetActive(true);
 
             // Publishes the loaded value before any purchase.
-            GameManager.Instance.SetRH = GetRM;
+            GameManager.Instance.SetRH = GetRH;
         }
     }
 }
